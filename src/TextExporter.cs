@@ -114,7 +114,7 @@ namespace LUD
           nbDir++;
           /* Folder name */
           buildTXT.Append("\r\n");
-          string dirname = dirpath.Substring(dirpath.LastIndexOf("\\") + 1);
+          string dirname = dirpath.Substring(dirpath.LastIndexOfAny(@"\/".ToCharArray()) + 1);
           string dirpath2 = path + "\\" + dirname;
 
           if (indent == 1) {
@@ -147,7 +147,7 @@ namespace LUD
         /* Files */
         foreach (string filepath in listing.orderBy(filelist, false))
         {
-          string filename = filepath.Substring(filepath.LastIndexOf("\\") + 1);
+          string filename = filepath.Substring(filepath.LastIndexOfAny(@"\/".ToCharArray()) + 1);
           if (filename == main.exeName) continue;
           /* Build */
           nbFiles++;

@@ -27,10 +27,10 @@ namespace LUD
 		//Name of folder
 		public static string dirName(string path)
 		{
-			// Takes the text after the last backslash. For a path ending in a backslash that text
+			// Takes the text after the last backslash or slash. For a path ending in a backslash that text
 			// is empty, so the fallback strips one trailing backslash instead, e.g. "C:\" gives
 			// "C:".
-			string folderName = path.Substring(path.LastIndexOf("\\") + 1);
+			string folderName = path.Substring(path.LastIndexOfAny(@"\/".ToCharArray()) + 1);
 
 			if (folderName == "")
 			{
@@ -86,15 +86,14 @@ namespace LUD
 		//Copies everything to temp folder
 		public static void copyDirHtml(string path)
 		{
-			// Image.Save does not create folders, so path\img must already exist. Only the fonts
-			// folder is created below.
-			Resources.currentDir.Save(path + @"\img\currentDir.gif");
-			Resources.depOn.Save(path + @"\img\depOn.gif");
-			Resources.depOff.Save(path + @"\img\depOff.gif");
-			Resources.dir.Save(path + @"\img\dir.gif");
-			Resources.dirOpen.Save(path + @"\img\dirOpen.gif");
-			Resources.file.Save(path + @"\img\file.gif");
-			Resources.top.Save(path + @"\img\top.gif");
+			// The img folder must already exist. Only the fonts folder is created below.
+			File.WriteAllBytes(path + @"\img\currentDir.gif", toByte(Resources.currentDir));
+			File.WriteAllBytes(path + @"\img\depOn.gif", toByte(Resources.depOn));
+			File.WriteAllBytes(path + @"\img\depOff.gif", toByte(Resources.depOff));
+			File.WriteAllBytes(path + @"\img\dir.gif", toByte(Resources.dir));
+			File.WriteAllBytes(path + @"\img\dirOpen.gif", toByte(Resources.dirOpen));
+			File.WriteAllBytes(path + @"\img\file.gif", toByte(Resources.file));
+			File.WriteAllBytes(path + @"\img\top.gif", toByte(Resources.top));
 			File.WriteAllText(path + @"\style.css", Resources.style);
 			File.WriteAllText(path + @"\print.css", Resources.print);
 			File.WriteAllText(path + @"\javascript.js", Resources.javascript);
@@ -506,7 +505,7 @@ namespace LUD
 		}
 
 		//Add files only for index.html algorythme
-		public static List<string> listFilesOnly;
+		public static List<string> listFilesOnly = new List<string>();
 		/// <summary>
 		/// Depth-first: the files of a folder are added before those of its subfolders. An
 		/// exception in a subtree skips only that subtree.
@@ -525,7 +524,7 @@ namespace LUD
 			string pathToDir;
 			foreach (string subdir in dir)
 			{
-				dirname = subdir.Substring(subdir.LastIndexOf("\\") + 1);
+				dirname = subdir.Substring(subdir.LastIndexOfAny(@"\/".ToCharArray()) + 1);
 				// Rebuilds the child path from its last segment. Hidden subfolders were already
 				// dropped by filesDirList.
 				pathToDir = path + "\\" + dirname;

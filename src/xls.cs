@@ -125,7 +125,7 @@ namespace LUD
                     {
                         nbDir++;
                         iCell++;
-                        string displayDirName = pathDir.Substring(pathDir.LastIndexOf("\\") + 1);
+                        string displayDirName = pathDir.Substring(pathDir.LastIndexOfAny(@"\/".ToCharArray()) + 1);
                         string pathDirNoDirName = path + "\\" + displayDirName;
                         if (indent == 1)
                         {
@@ -195,7 +195,7 @@ namespace LUD
                     // Tri ?
                     foreach (string pathFile in listing.orderBy(pathFilesList, false))
                     {
-                        string displayFileName = pathFile.Substring(pathFile.LastIndexOf("\\") + 1);
+                        string displayFileName = pathFile.Substring(pathFile.LastIndexOfAny(@"\/".ToCharArray()) + 1);
                         // On retire le fichier application des résultats
                         if (displayFileName != main.exeName)
                         {
