@@ -38,7 +38,7 @@ namespace LUD
 
 		public main(string[] args)
 		{
-			ClientSize = new Size(470, 460);
+			ClientSize = new Size(470, 490);
 			FormBorderStyle = FormBorderStyle.FixedSingle;
 			MaximizeBox = false;
 
@@ -78,7 +78,7 @@ namespace LUD
 			}
 			tree.Nodes.Add("specialFolderNetwork", "").Nodes.Add("");
 
-			TabControl tabs = new TabControl { Location = new Point(5, 30), Size = new Size(460, 385) };
+			TabControl tabs = new TabControl { Location = new Point(5, 30), Size = new Size(460, 415) };
 			TabPage tabDir = new TabPage { Name = "tabControlDirToList" };
 			TabPage tabOut = new TabPage { Name = "tabControlOutPut" };
 			TabPage tabAdv = new TabPage { Name = "tabControlAdvanced" };
@@ -111,43 +111,43 @@ namespace LUD
 			box = group(tabOut, "groupBoxCompress", 205, 440, 80);
 			check<CheckBox>(box, "checkboxZipList", 10, 20, () => set.zipList, v => set.zipList = v);
 			add<Label>(box, "labelPassArchive", 10, 50);
-			fieldPassArchive = add<TextBox>(box, "", 150, 47, 280);
+			fieldPassArchive = add<TextBox>(box, "", 190, 47, 240);
 			fieldPassArchive.UseSystemPasswordChar = true;
 
 			//Advanced
-			box = group(tabAdv, "groupBoxDisplayOption", 5, 440, 140);
+			box = group(tabAdv, "groupBoxDisplayOption", 5, 440, 160);
 			check<CheckBox>(box, "checkboxLinks", 10, 20, () => set.incLinkPath, v => set.incLinkPath = v);
 			check<CheckBox>(box, "checkboxDeleteExt", 220, 20, () => set.deleteExt, v => set.deleteExt = v);
 			check<CheckBox>(box, "checkboxFileSize", 10, 42, () => set.filesSize, v => set.filesSize = v);
-			check<CheckBox>(box, "checkboxNumberItems", 220, 42, () => set.nbElms, v => set.nbElms = v);
-			check<CheckBox>(box, "checkboxDateEdit", 10, 64, () => set.filesDateEdit, v => set.filesDateEdit = v);
+			check<CheckBox>(box, "checkboxNumberItems", 10, 64, () => set.nbElms, v => set.nbElms = v);
+			check<CheckBox>(box, "checkboxDateEdit", 220, 42, () => set.filesDateEdit, v => set.filesDateEdit = v);
 			add<Label>(box, "labelDateCreate", 10, 90);
 			check<CheckBox>(box, "checkboxDateFolders", 150, 88, () => set.dirDateCreate, v => set.dirDateCreate = v);
 			check<CheckBox>(box, "checkboxDateFiles", 290, 88, () => set.filesDateCreate, v => set.filesDateCreate = v);
-			add<Label>(box, "labelDateFormat", 10, 113);
-			text(box, 150, 110, 280, () => set.formatDate, v => set.formatDate = v == "" ? (string)lang["fieldFormatDate"] : v);
-			box = group(tabAdv, "groupBoxFilter", 150, 440, 140);
+			add<Label>(box, "labelDateFormat", 10, 123);
+			text(box, 150, 120, 280, () => set.formatDate, v => set.formatDate = v == "" ? (string)lang["fieldFormatDate"] : v);
+			box = group(tabAdv, "groupBoxFilter", 170, 440, 140);
 			add<Label>(box, "labelList", 10, 22);
 			check<CheckBox>(box, "checkboxListFolders", 150, 20, () => !set.files, v => set.files = !v);
 			check<CheckBox>(box, "checkboxListFiles", 290, 20, () => !set.dir, v => set.dir = !v);
 			check<CheckBox>(box, "checkboxHiddenFilesFolders", 10, 42, () => set.filesDirHidden, v => set.filesDirHidden = v);
 			check<CheckBox>(box, "checkboxContentSubdir", 10, 64, () => set.subDir, v => set.subDir = v);
 			check<RadioButton>(box, "radioInclude", 10, 88, () => set.extInc, v => set.extInc = v);
-			check<RadioButton>(box, "radioExclude", 100, 88, () => !set.extInc, v => { });
-			add<Label>(box, "labelExtensions", 190, 90);
-			text(box, 290, 87, 140, () => set.extInc ? set.extFiltersInc : set.extFiltersExc,
+			check<RadioButton>(box, "radioExclude", 120, 88, () => !set.extInc, v => { });
+			add<Label>(box, "labelExtensions", 230, 90);
+			text(box, 320, 87, 110, () => set.extInc ? set.extFiltersInc : set.extFiltersExc,
 				v => { if (set.extInc) set.extFiltersInc = v; else set.extFiltersExc = v; });
 			add<Label>(box, "labelRegex", 10, 113);
 			text(box, 150, 110, 200, () => set.regexUser, v => set.regexUser = v);
 			check<CheckBox>(box, "checkboxRegexCase", 360, 111, () => set.regexCase, v => set.regexCase = v);
-			box = group(tabAdv, "groupBoxSort", 295, 440, 55);
+			box = group(tabAdv, "groupBoxSort", 315, 440, 55);
 			add<Label>(box, "labelSortingBy", 10, 24);
 			combo(box, 100, 20, 120, new[] { "fieldSelectName", "fieldSelectType", "fieldSelectSize", "fieldSelectDateCreate", "fieldSelectDateEdit" },
 				() => set.sortBy, v => set.sortBy = (byte)v);
 			add<Label>(box, "labelOrderBy", 230, 24);
 			combo(box, 320, 20, 110, new[] { "fieldSelectAsc", "fieldSelectDesc" }, () => set.orderBy, v => set.orderBy = (byte)v);
 
-			Button buttonGenerate = add<Button>(this, "buttonGenerate", 5, 422, 460);
+			Button buttonGenerate = add<Button>(this, "buttonGenerate", 5, 452, 460);
 			buttonGenerate.Height = 32;
 			buttonGenerate.Click += generate;
 			Controls.Add(tabs);
