@@ -54,7 +54,7 @@ namespace LUD
 			menuCheck(menuOther, "menuDebugMode", () => set.debugMode, v => set.debugMode = v);
 			menuOther.DropDownItems.Add(new ToolStripSeparator());
 			menu(menuOther, "menuRememberSettings", (s, e) => { savers.ForEach(save => save()); set.Save(); });
-			menu(menuOther, "menuResetSettings", (s, e) => { set.Reset(); loadControls(); });
+			menu(menuOther, "menuResetSettings", (s, e) => { set.Reset(); loadControls(); setLanguage(set.language); });
 			menuStrip.Items.AddRange(new ToolStripItem[] { menuLangue, menuOther });
 
 			//Folders to list
@@ -188,7 +188,7 @@ namespace LUD
 		}
 
 		//Refills the one lang table that the writers hold, then the captions and the culture
-		private void setLanguage(byte language)
+		internal void setLanguage(byte language)
 		{
 			set.language = language;
 			Hashtable table = language == 1 ? LanguageStrings.array() : LocalizedStrings.array();
