@@ -76,11 +76,11 @@ namespace LUD
 		}
 		private static string convert(long size, long unitNum, string unitText)
 		{
-			// Rounds to one decimal. A whole result such as 2048 / 1024 = 2.0 renders as "2,0",
-			// and the regex drops that ",0" to show "2 Ko".
+			// Rounds to one decimal. A whole result such as 2047 / 1024 = 2.0 renders as "2,0" or
+			// "2.0" by culture, and the regex drops that ",0" or ".0" to show "2 Ko".
 			decimal numfloat = Math.Round((decimal)size / unitNum, 1);
 
-			return (Regex.Match(numfloat.ToString(), @",0$").Success ? Math.Round(numfloat) : numfloat) + " " + unitText;
+			return (Regex.Match(numfloat.ToString(), @"[,.]0$").Success ? Math.Round(numfloat) : numfloat) + " " + unitText;
 		}
 
 		//Copies everything to temp folder
@@ -223,9 +223,9 @@ namespace LUD
 				return "0";
 			}
 
-			//Unix time
+			//Unix time, in ticks: a whole number, so alphaNum compares it as a number to the last digit
 			span = date - new DateTime(1970, 1, 1, 0, 0, 0);
-			return span.TotalSeconds.ToString();
+			return span.Ticks.ToString();
 		}
 		/// <summary>
 		/// Splits both strings into runs of digits and runs of non-digits and compares them pair by
