@@ -42,22 +42,20 @@ namespace LUD
     static string htmlStart()
     {
       string name = !multiSelect ? lang["listDirInfoName"] + listing.dirName(main.checkList[0]) : (string)lang["listDirInfoName2"];
-      StringBuilder start = new StringBuilder();
-      start.Append("<!DOCTYPE html>\r\n<html lang=\"" + lang["listHtmlLang"] + "\">\r\n<head>\r\n<meta charset=\"utf-8\">\r\n" +
-                   "<title>" + encode(lang["softName"] + " - " + name) + "</title>\r\n" +
-                   "<link rel=\"stylesheet\" href=\"" + src + "/style.css\">\r\n" +
-                   "<link rel=\"stylesheet\" media=\"print\" href=\"" + src + "/print.css\">\r\n" +
-                   "<link rel=\"stylesheet\" href=\"" + src + "/fonts/material-icons.css\">\r\n" +
-                   "<script src=\"" + src + "/javascript.js\"></script>\r\n</head>\r\n<body>\r\n" +
-                   "<div id=\"header\">\r\n<h1>" + encode(lang["softName"] + " " + main.version + " - " + lang["listProgramBy"]) + "</h1>\r\n" +
-                   "<p><a href=\"" + lang["linkUrl"] + "\">" + encode(lang["listHome"]) + "</a></p>\r\n" +
-                   "<p>" + encode(name) + "</p>\r\n" +
-                   ((main.set.filesSize && !main.set.dir) ? "<p>" + listing.fileSize(sizeTotal) + "</p>\r\n" : "") +
-                   "<p>" + nbDir + " " + (nbDir > 1 ? lang["listNbFolders"] : lang["listNbFolder"]) + " - " +
-                   nbFiles + " " + (nbFiles > 1 ? lang["listNbFiles"] : lang["listNbFile"]) + "</p>\r\n</div>\r\n" +
-                   "<p><a id=\"expandAll\" class=\"material-icons\" title=\"" + encode(lang["listTitleExpandAll"]) + "\" onclick=\"expandAll()\">unfold_more</a></p>\r\n" +
-                   "<ul id=\"list\">");
-      return start.ToString();
+      return "<!DOCTYPE html>\r\n<html lang=\"" + lang["listHtmlLang"] + "\">\r\n<head>\r\n<meta charset=\"utf-8\">\r\n" +
+             "<title>" + encode(lang["softName"] + " - " + name) + "</title>\r\n" +
+             "<link rel=\"stylesheet\" href=\"" + src + "/style.css\">\r\n" +
+             "<link rel=\"stylesheet\" media=\"print\" href=\"" + src + "/print.css\">\r\n" +
+             "<link rel=\"stylesheet\" href=\"" + src + "/fonts/material-icons.css\">\r\n" +
+             "<script src=\"" + src + "/javascript.js\"></script>\r\n</head>\r\n<body>\r\n" +
+             "<div id=\"header\">\r\n<h1>" + encode(lang["softName"] + " " + main.version + " - " + lang["listProgramBy"]) + "</h1>\r\n" +
+             "<p><a href=\"" + lang["linkUrl"] + "\">" + encode(lang["listHome"]) + "</a></p>\r\n" +
+             "<p>" + encode(name) + "</p>\r\n" +
+             ((main.set.filesSize && !main.set.dir) ? "<p>" + listing.fileSize(sizeTotal) + "</p>\r\n" : "") +
+             "<p>" + nbDir + " " + (nbDir > 1 ? lang["listNbFolders"] : lang["listNbFolder"]) + " - " +
+             nbFiles + " " + (nbFiles > 1 ? lang["listNbFiles"] : lang["listNbFile"]) + "</p>\r\n</div>\r\n" +
+             "<p><a id=\"expandAll\" class=\"material-icons\" title=\"" + encode(lang["listTitleExpandAll"]) + "\" onclick=\"expandAll()\">unfold_more</a></p>\r\n" +
+             "<ul id=\"list\">";
     }
 
     /*Icon and name of an item, titled with its relative path, linked with "Clickable links"*/
