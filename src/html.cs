@@ -151,7 +151,7 @@ namespace LUD
       {
         foreach (string filepath in listing.orderBy(filelist, false))
         {
-          string filename = Path.GetFileName(filepath);
+          string filename = listing.dirName(filepath);
           /* Not display LUD in the list */
           if (filename == main.exeName) continue;
           nbFiles++;
@@ -206,7 +206,7 @@ namespace LUD
     public static void writeHTML()
     {
       string s = Regex.Replace(main.pathFileOut, @"\.(?:html?)$", "");
-      string filename = s.Substring(s.LastIndexOfAny(@"\/".ToCharArray()) + 1);
+      string filename = listing.dirName(s);
       string fileHTML = main.pathFileOut.Substring(s.Length - filename.Length);
       string pathDir = s.Substring(0, s.Length - filename.Length);
 
