@@ -321,12 +321,13 @@ namespace LUD
 			if (filesDir)
 			{
 				DirectoryInfo di;
-				foreach (string dir in list)
+				foreach (string dir in list.ToList())
 				{
 					di = new DirectoryInfo(dir);
-					if (di.Attributes == FileAttributes.Hidden)
+					if ((di.Attributes & FileAttributes.Hidden) != 0)
 					{
 						list.RemoveAt(mark);
+						mark--;
 					}
 					mark++;
 				}
@@ -558,12 +559,10 @@ namespace LUD
 				else
 				{
 					// Spreadsheet formats are read from a temporary file that must already exist
-					// under this name. The stream stays open here because the entry content is
-					// read when the zip is saved.
+					// under this name. Its bytes are read here, so no handle stays open on it.
 					string dir = Path.GetTempPath() + @"LUD.temp.xls-" + listFullName;
-					FileStream file = new FileStream(dir, FileMode.Open, FileAccess.Read);
 
-					zip.AddEntry(listFullName, file);
+					zip.AddEntry(listFullName, File.ReadAllBytes(dir));
 				}
 
 				//Add files

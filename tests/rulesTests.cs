@@ -64,6 +64,8 @@ namespace LUD.Tests
 			main.set.filesDirHidden = true;
 			Assert.Contains(".hidden.txt", files(rules));
 			Assert.Equal(2, listing.filesDirList(rules, true).Count);
+			string cache = Path.Combine(rules, ".cache"), sub = Path.Combine(rules, "sub");
+			Assert.Equal(new[] { sub }, listing.filesDirHidden(new List<string> { cache, sub, cache }, true));
 			main.set.dir = true;
 			Assert.Empty(files(rules));
 		}
