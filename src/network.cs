@@ -24,22 +24,30 @@ namespace LUD
 		{
 			try
 			{
-				DirectoryEntry workgroup = new DirectoryEntry("WinNT:");
-				foreach (DirectoryEntry domains in workgroup.Children)
+				using (DirectoryEntry workgroup = new DirectoryEntry("WinNT:"))
 				{
-					foreach (DirectoryEntry computer in domains.Children)
+					foreach (DirectoryEntry domains in workgroup.Children)
 					{
-						// Children named Schema, or of any class other than Computer, are skipped.
-						if (computer.Name != "Schema" && computer.SchemaClassName == "Computer")
+						using (domains)
 						{
-							//Doublons ?
-							if (!networkComputers.Exists(e => e.EndsWith(computer.Name))){
-								networkComputers.Add(computer.Name);
+							foreach (DirectoryEntry computer in domains.Children)
+							{
+								using (computer)
+								{
+									// Children named Schema, or of any class other than Computer, are skipped.
+									if (computer.Name != "Schema" && computer.SchemaClassName == "Computer")
+									{
+										//Doublons ?
+										if (!networkComputers.Contains(computer.Name)){
+											networkComputers.Add(computer.Name);
+										}
+									}
+								}
 							}
 						}
 					}
+					workgroup.Close();
 				}
-				workgroup.Close();
 			}
 			catch (Exception ex)
 			{
@@ -57,24 +65,26 @@ namespace LUD
 			if (userName == "" || password == "") { throw new Exception("Field empty"); }
 
 			//Shell
-			Process cmd = new Process();
-			cmd.StartInfo.CreateNoWindow = true;
-			cmd.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-			cmd.StartInfo.UseShellExecute = false;
-			cmd.StartInfo.RedirectStandardError = true;
-			cmd.StartInfo.RedirectStandardOutput = true;
-			cmd.StartInfo.FileName = "net";
-			//Args
-			cmd.StartInfo.Arguments = string.Format(@"use {0} /user:{1} {2}", quoteArg(@"\\" + networkName), quoteArg(userName), quoteArg(password));
-			// Waits for "net" to exit. A nonzero exit code throws with its stderr text as the
-			// message.
-			cmd.Start(); cmd.WaitForExit();
-
-			string output = cmd.StandardError.ReadToEnd();
-
-			if (cmd.ExitCode != 0)
+			using (Process cmd = new Process())
 			{
-				throw new Exception(output);
+				cmd.StartInfo.CreateNoWindow = true;
+				cmd.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+				cmd.StartInfo.UseShellExecute = false;
+				cmd.StartInfo.RedirectStandardError = true;
+				cmd.StartInfo.RedirectStandardOutput = true;
+				cmd.StartInfo.FileName = "net";
+				//Args
+				cmd.StartInfo.Arguments = string.Format(@"use {0} /user:{1} {2}", quoteArg(@"\\" + networkName), quoteArg(userName), quoteArg(password));
+				// Waits for "net" to exit. A nonzero exit code throws with its stderr text as the
+				// message.
+				cmd.Start(); cmd.WaitForExit();
+
+				string output = cmd.StandardError.ReadToEnd();
+
+				if (cmd.ExitCode != 0)
+				{
+					throw new Exception(output);
+				}
 			}
 		}
 
@@ -123,9 +133,11 @@ namespace LUD
 				// A second failure therefore returns null, which callers must handle.
 				if (login)
 				{
-					loginNetwork lg = new loginNetwork(networkName);
-					lg.StartPosition = FormStartPosition.CenterParent;
-					lg.ShowDialog(Form.ActiveForm);
+					using (loginNetwork lg = new loginNetwork(networkName))
+					{
+						lg.StartPosition = FormStartPosition.CenterParent;
+						lg.ShowDialog(Form.ActiveForm);
+					}
 					folders = getFirstFolderUnc(networkName, false);
 				}
 				else

@@ -26,9 +26,9 @@ namespace LUD.Tests
 		[Fact]
 		public void computersAndTheSharesOfAnOpenOne()
 		{
-			makeNetwork();
+			Directory.CreateDirectory(Path.Combine(makeNetwork(), "HOME", "MYOPEN"));
 
-			Assert.Equal(new List<string> { "OPEN", "LOCKED" }, network.getNetworkComputers());
+			Assert.Equal(new List<string> { "MYOPEN", "OPEN", "LOCKED" }, network.getNetworkComputers());
 			Assert.Equal(new List<string> { "Music", "Public" }, network.getFirstFolderUnc("OPEN", true));
 			Assert.Null(network.getFirstFolderUnc("LOCKED", false));
 			Assert.Null(network.getFirstFolderUnc("NOWHERE", false));
