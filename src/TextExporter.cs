@@ -154,6 +154,7 @@ namespace LUD
           buildTXT.Append("\r\n");
           if (main.set.filesSize || main.set.filesDateCreate || main.set.filesDateEdit)
           {
+            int lineStart = buildTXT.Length;
             try
             {
               FileInfo fi;
@@ -196,6 +197,7 @@ namespace LUD
               }
             }
             catch (Exception) {
+              buildTXT.Length = lineStart;
               if (indent == 1) {
                 buildTXT.Append(   "|----" + filename);
               } else {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 
 namespace LUD
@@ -220,7 +221,7 @@ namespace LUD
                                     // On supprime l'extension
                                     if (main.set.deleteExt)
                                     {
-                                        displayFileName = displayFileName.Replace(fi.Extension, "");
+                                        displayFileName = Regex.Replace(displayFileName, @"\.[^.]+$", "");
                                     }
                                     // Indentation arborescence
                                     if (indent == 1)
@@ -367,76 +368,96 @@ namespace LUD
 
             // Instanciation de l'application Excel
             var xlApp = new Microsoft.Office.Interop.Excel.Application();
-            // Interface cachée
-            xlApp.Visible = false;
-            // Message alert off (Enregistrer la classeur en écrasement...)
-            xlApp.DisplayAlerts = false;
-
-            // Création d'un nouveau document Excel vierge
-            xlApp.Workbooks.Add(Type.Missing);
-
-            // Affectation du document dans la classe Worksheet
-            workSheet = xlApp.ActiveSheet;
-
-            // On gère le format d'écriture différemment selon la version d'office, fonctionne à partir de 2000 et version CSV, mais pas 2003
-            XlFileFormat xlsFormat;
-            if (main.wordVersion < 12)
+            // Excel also quits when listing or saving fails, else a hidden Excel stays running
+            bool quit = false;
+            try
             {
-                xlsFormat = XlFileFormat.xlExcel5;
-            }
-            else
-            {
-                if (main.set.ext == "xls")
+                // Interface cachée
+                xlApp.Visible = false;
+                // Message alert off (Enregistrer la classeur en écrasement...)
+                xlApp.DisplayAlerts = false;
+
+                // Création d'un nouveau document Excel vierge
+                xlApp.Workbooks.Add(Type.Missing);
+
+                // Affectation du document dans la classe Worksheet
+                workSheet = xlApp.ActiveSheet;
+
+                // On gère le format d'écriture différemment selon la version d'office, fonctionne à partir de 2000 et version CSV, mais pas 2003
+                XlFileFormat xlsFormat;
+                if (main.wordVersion < 12)
                 {
-                    xlsFormat = XlFileFormat.xlExcel8;
-                }
-                else if (main.set.ext == "xlsx")
-                {
-                    xlsFormat = XlFileFormat.xlOpenXMLWorkbook;
+                    xlsFormat = XlFileFormat.xlExcel5;
                 }
                 else
                 {
-                    xlsFormat = XlFileFormat.xlCSVWindows;
+                    if (main.set.ext == "xls")
+                    {
+                        xlsFormat = XlFileFormat.xlExcel8;
+                    }
+                    else if (main.set.ext == "xlsx")
+                    {
+                        xlsFormat = XlFileFormat.xlOpenXMLWorkbook;
+                    }
+                    else
+                    {
+                        xlsFormat = XlFileFormat.xlCSVWindows;
+                    }
+                }
+            
+                // Mise en page Xls avec numéros de colonnes
+                headerMode1();
+            
+                // Choix normal ou multi-selection
+                xlsListMode1(main.checkList);
+            
+                // Zip du listing
+                if (main.set.zipList)
+                {
+                    string fileOutputZip = Regex.Replace(main.pathFileOut, @"\.(?:xls|xlsx|csv)$", "");
+                    string fileOutputZipNoPath = fileOutputZip.Substring(fileOutputZip.LastIndexOf("\\") + 1);
+                    string fileNameFile = main.pathFileOut.Substring(main.pathFileOut.LastIndexOf("\\") + 1);
+                    string fileOutputFolderNoFile = Regex.Replace(main.pathFileOut, Regex.Escape(fileNameFile), "");
+                
+                    string tempFileName = Path.GetTempPath() + "LUD.temp.xls-" + fileNameFile;
+                    workSheet.SaveAs(tempFileName, xlsFormat, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                    xlApp.Workbooks.Close();
+                    xlApp.Quit();
+                    quit = true;
+                
+                    // create zip
+                    listing.createZip(fileOutputZipNoPath, fileNameFile, fileOutputFolderNoFile, "");
+                
+                    try
+                    {
+                        File.Delete(tempFileName);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                else
+                {
+                    // Enregistrement du Xls
+                    workSheet.SaveAs(main.pathFileOut, xlsFormat, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                    // Fermeture de l'application Excel
+                    xlApp.Workbooks.Close();
+                    xlApp.Quit();
+                    quit = true;
                 }
             }
-            
-            // Mise en page Xls avec numéros de colonnes
-            headerMode1();
-            
-            // Choix normal ou multi-selection
-            xlsListMode1(main.checkList);
-            
-            // Zip du listing
-            if (main.set.zipList)
+            finally
             {
-                string fileOutputZip = Regex.Replace(main.pathFileOut, @"\.(?:xls|xlsx|csv)$", "");
-                string fileOutputZipNoPath = fileOutputZip.Substring(fileOutputZip.LastIndexOf("\\") + 1);
-                string fileNameFile = main.pathFileOut.Substring(main.pathFileOut.LastIndexOf("\\") + 1);
-                string fileOutputFolderNoFile = Regex.Replace(main.pathFileOut, Regex.Escape(fileNameFile), "");
-                
-                string tempFileName = Path.GetTempPath() + "LUD.temp.xls-" + fileNameFile;
-                workSheet.SaveAs(tempFileName, xlsFormat, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                xlApp.Workbooks.Close();
-                xlApp.Quit();
-                
-                // create zip
-                listing.createZip(fileOutputZipNoPath, fileNameFile, fileOutputFolderNoFile, "");
-                
-                try
+                if (!quit)
                 {
-                    File.Delete(tempFileName);
+                    xlApp.Workbooks.Close();
+                    xlApp.Quit();
                 }
-                catch (Exception)
+                if (Marshal.IsComObject(xlApp))
                 {
+                    if (workSheet != null) Marshal.FinalReleaseComObject(workSheet);
+                    Marshal.FinalReleaseComObject(xlApp);
                 }
-            }
-            else
-            {
-                // Enregistrement du Xls
-                workSheet.SaveAs(main.pathFileOut, xlsFormat, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // Fermeture de l'application Excel
-                xlApp.Workbooks.Close();
-                xlApp.Quit();
             }
             
         }
