@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections;
@@ -13,9 +12,7 @@ namespace LUD
     class xls
     {
         private static Hashtable lang = main.lang;
-        private static StringBuilder buildXLS;
         private static _Worksheet workSheet;
-        private static bool multiSelect;
         private static int nbDir, nbFiles;
         private static long sizeTotal;
         private static int indent;
@@ -26,9 +23,6 @@ namespace LUD
         
         private static void init()
         {
-            // On efface le StringBuilder
-            buildXLS = new StringBuilder();
-            multiSelect = (main.checkList.Count() == 1) ? false : true;
             // Reset compteurs
             nbDir = 0;
             nbFiles = 0;
@@ -40,7 +34,7 @@ namespace LUD
         }
         
         // Entêtes colonnes
-        private static void headerMode1()
+        private static void header()
         {
             workSheet.Name = lang["softName"] + " " + main.version + " - " + lang["labelAboutShortAuthor"];
             
@@ -89,7 +83,7 @@ namespace LUD
         }
 
         // Listage normal chemin à analyser simple ou multiple
-        private static void xlsListingMode1(string path, bool firstPath)
+        private static void xlsListing(string path, bool firstPath)
         {
             List<string> pathDirList = listing.filesDirList(path, true);
             List<string> pathFilesList;
@@ -127,7 +121,7 @@ namespace LUD
                         nbDir++;
                         iCell++;
                         string displayDirName = pathDir.Substring(pathDir.LastIndexOfAny(@"\/".ToCharArray()) + 1);
-                        string pathDirNoDirName = path + "\\" + displayDirName;
+                        string subDirPath = path + "\\" + displayDirName;
                         if (indent == 1)
                         {
                             workSheet.Cells[iCell, "A"] = "[" + displayDirName + "]";
@@ -140,7 +134,7 @@ namespace LUD
                         // Date de création dossier
                         if (main.set.dirDateCreate && !main.set.subDir)
                         {
-                            DirectoryInfo di = new DirectoryInfo(pathDirNoDirName);
+                            DirectoryInfo di = new DirectoryInfo(subDirPath);
                             workSheet.Cells[iCell, letterDateCreate] = string.Format("{0:" + main.set.formatDate + "}", di.CreationTime);
                         }
                         // Nb Elements dossier
@@ -148,8 +142,8 @@ namespace LUD
                         {
                             try
                             {
-                                int nbFoldersSub = listing.nbFilesDir(pathDirNoDirName, true);
-                                int nbFilesSub = listing.nbFilesDir(pathDirNoDirName, false);
+                                int nbFoldersSub = listing.nbFilesDir(subDirPath, true);
+                                int nbFilesSub = listing.nbFilesDir(subDirPath, false);
                                 if (!main.set.dir && (nbFoldersSub + nbFilesSub != 0))
                                 {
                                     workSheet.Cells[iCell, letterNbFiles] = nbFoldersSub + ((nbFoldersSub > 1) ? " " + lang["listNbFolders"] + ", " : " " + lang["listNbFolder"] + ", ")
@@ -176,14 +170,14 @@ namespace LUD
                         {
                             // Chemin vers le fichier avec lien
                             string pathFileStringLink = Regex.Replace(pathDir, @"^([a-zA-Z]):\\", "$1:");
-                            workSheet.Hyperlinks.Add(workSheet.Range[letterPath.ToString() + iCell], pathFileStringLink, Type.Missing, pathFileStringLink, pathFileStringLink);
+                            workSheet.Hyperlinks.Add(workSheet.Range[letterPath + iCell], pathFileStringLink, Type.Missing, pathFileStringLink, pathFileStringLink);
                         }
                         // Si l'option de fouille des sous dossier est cochée alors on fait une fonction récursive en mettant en paramètre le dossier analysé et en incrémentant l'indentation
                         if (main.set.subDir)
                         {
                             // On indente l'arborescence
                             indent++;
-                            xlsListingMode1(pathDirNoDirName, false);
+                            xlsListing(subDirPath, false);
                             // On indente d'un cran en arrière lorsqu'on revient à 0
                             indent--;
                         }
@@ -235,7 +229,7 @@ namespace LUD
                                     // Taille fichiers
                                     if (main.set.filesSize)
                                     {
-                                        workSheet.Cells[iCell, letterSize] = (listing.fileSize(fi.Length));
+                                        workSheet.Cells[iCell, letterSize] = listing.fileSize(fi.Length);
                                     }
                                     if (main.set.filesDateCreate)
                                     {
@@ -284,7 +278,7 @@ namespace LUD
                             {
                                 // Chemin vers le fichier avec lien
                                 string pathFileStringLink = Regex.Replace(pathFile, @"^([a-zA-Z]):\\", "$1:");
-                                workSheet.Hyperlinks.Add(workSheet.Range[letterPath.ToString() + iCell], pathFileStringLink, Type.Missing, pathFileStringLink, pathFileStringLink);
+                                workSheet.Hyperlinks.Add(workSheet.Range[letterPath + iCell], pathFileStringLink, Type.Missing, pathFileStringLink, pathFileStringLink);
                             }
                         }
                     }
@@ -294,17 +288,15 @@ namespace LUD
         }
         
         // Listage normal multiple
-        private static void xlsListMode1(List<string> path)
+        private static void xlsList(List<string> path)
         {
             int numFolder = path.Count();
-            // Compteur échappatoire boucle infinie
-            int i = 0;
             foreach (string folderName in listing.orderBy(path, true))
             {
                 // Si un seul chemin à analyser on va dans fonction simple
                 if (numFolder == 1)
                 {
-                    xlsListingMode1(folderName, true);
+                    xlsListing(folderName, true);
                 }
                 // Sinon on a un ou plusieurs chemins à lister mais avec une fonction différente (pas de noms de fichiers car si un seul dossier à lister on passe en simple ci-dessus)
                 else
@@ -313,7 +305,6 @@ namespace LUD
                     List<string> pathFilesList = listing.filesDirList(folderName, false);
                     nbDir++;
                     iCell++;
-                    i++;
                     workSheet.Cells[iCell, "A"] = "[" + listing.dirName(folderName) + "]";
                     workSheet.Cells[iCell, "B"] = lang["listNbFolder"];
                     // Date de création dossier
@@ -354,7 +345,7 @@ namespace LUD
                     // Puis on appelle en deuxième lancement la fonction background sur le premier dossier trouvé en récursif facultatif
                     // On indente l'arborescence
                     indent++;
-                    xlsListingMode1(folderName, true);
+                    xlsListing(folderName, true);
                     // On indente d'un cran en arrière lorsqu'on revient à 0
                     indent--;
                 }
@@ -406,10 +397,10 @@ namespace LUD
                 }
             
                 // Mise en page Xls avec numéros de colonnes
-                headerMode1();
+                header();
             
                 // Choix normal ou multi-selection
-                xlsListMode1(main.checkList);
+                xlsList(main.checkList);
             
                 // Zip du listing
                 if (main.set.zipList)
