@@ -22,7 +22,7 @@ namespace LUD
     static void init()
     {
       buildTXT = new StringBuilder();
-      multiSelect = main.checkList.Count() == 1 ? false : true;
+      multiSelect = main.checkList.Count != 1;
       nbDir = 0; nbFiles = 0; sizeTotal = 0;
       indent = 1;
     }
@@ -30,9 +30,8 @@ namespace LUD
     /*Start build*/
     static string txtStart()
     {
-      StringBuilder txtStart = new StringBuilder();
       string space = " ";
-      txtStart.Append(lang["softName"] + space +
+      return lang["softName"] + space +
                       main.version + " - " +
                       lang["listProgramBy"] + "\r\n" +
                       lang["listHome2"] + space +
@@ -43,15 +42,14 @@ namespace LUD
                       ((main.set.filesSize && !main.set.dir) ? "# " + listing.fileSize(sizeTotal) + "\r\n" : "") +
                       "# " + nbDir + (nbDir > 1 ? space + lang["listNbFolders"] : space + lang["listNbFolder"]) +
                       "\r\n# " + nbFiles + (nbFiles > 1 ? space + lang["listNbFiles"] : space + lang["listNbFile"]) +
-                      "\r\n#############################################\r\n");
-      return txtStart.ToString();
+                      "\r\n#############################################\r\n";
     }
 
     /*List all files and folders*/
     static void txtListing(string path, bool firstPath)
     {
       /* Variables */
-      string nbfolders = "", nbfolders2 = "";
+      string dirDate = "";
       List<string> dirlist = listing.filesDirList(path, true);
       /* Option "Files only" ? */
       List<string> filelist;
@@ -71,15 +69,13 @@ namespace LUD
         DirectoryInfo di = new DirectoryInfo(path);
         DateTime crDate = di.CreationTime;
 
-        nbfolders = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
-            main.set.formatDate + "}", crDate);
-        nbfolders2 = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
+        dirDate = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
             main.set.formatDate + "}", crDate);
       }
       /* Option "empty folders" */
       if (dirlist.Count + filelist.Count == 0 && !firstPath)
       {
-        buildTXT.Append(" - " + lang["listEmpty"]  + nbfolders);
+        buildTXT.Append(" - " + lang["listEmpty"]  + dirDate);
         return;
       }
       /* Option "Number of elements" */
@@ -93,18 +89,18 @@ namespace LUD
           if (!main.set.dir && (nbDirs + nbFs) != 0)
           {
             buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] + ", " : " " + lang["listNbFolder"] + ", ") +
-                                    nbFs + (nbFs > 1 ? " " + lang["listNbFiles"] : " " + lang["listNbFile"]) + nbfolders);
+                                    nbFs + (nbFs > 1 ? " " + lang["listNbFiles"] : " " + lang["listNbFile"]) + dirDate);
           }
           else if(nbDirs != 0)
           {
-            buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] : " " + lang["listNbFolder"]) + nbfolders);
+            buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] : " " + lang["listNbFolder"]) + dirDate);
           }
         }
         catch (Exception) { }
       }
       else if (!firstPath)
       {
-        buildTXT.Append(nbfolders2);
+        buildTXT.Append(dirDate);
       }
       /* Only files */
       if (!main.set.files)
@@ -115,7 +111,7 @@ namespace LUD
           /* Folder name */
           buildTXT.Append("\r\n");
           string dirname = dirpath.Substring(dirpath.LastIndexOfAny(@"\/".ToCharArray()) + 1);
-          string dirpath2 = path + "\\" + dirname;
+          string subDirPath = path + "\\" + dirname;
 
           if (indent == 1) {
             buildTXT.Append(   "|----[" + dirname + "]");
@@ -125,7 +121,7 @@ namespace LUD
           /* Option : Folder date create */
           if (main.set.dirDateCreate && !main.set.subDir)
           {
-            DirectoryInfo di = new DirectoryInfo(dirpath2);
+            DirectoryInfo di = new DirectoryInfo(subDirPath);
             DateTime crDate = di.CreationTime;
 
             buildTXT.Append(" - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
@@ -135,7 +131,7 @@ namespace LUD
           if (main.set.subDir)
           {
             indent++;
-            txtListing(dirpath2, false);
+            txtListing(subDirPath, false);
             indent--;
           }
         }
@@ -223,19 +219,18 @@ namespace LUD
     static void txtList(List<string> path)
     {
       /* Build */
-      int a = path.Count();
-      int b = 0;
+      int numFolder = path.Count();
       foreach (string dirpath in listing.orderBy(path, true))
       {
         buildTXT.Append("\r\n");
-        if (a == 1)
+        if (numFolder == 1)
         {
           txtListing(dirpath, true);
         }
         else
         {
           /* Variables */
-          string nbfolders = "", nbfolders2 = "";
+          string dirDate = "";
           List<string> dirlist = listing.filesDirList(dirpath, true);
           List<string> filelist = listing.filesDirList(dirpath, false);
           /* Options folders date create */
@@ -244,14 +239,11 @@ namespace LUD
             DirectoryInfo di = new DirectoryInfo(dirpath);
             DateTime crDate = di.CreationTime;
 
-            nbfolders = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
-                main.set.formatDate + "}", crDate);
-            nbfolders2 = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
+            dirDate = " - " + lang["listTxtCreate"] + " " + String.Format("{0:" + 
                 main.set.formatDate + "}", crDate);
           }
           /* Folder */
           nbDir++;
-          b++;
           buildTXT.Append("|----[" + listing.dirName(dirpath) + "]");
           /* Option "empty folders" */
           if (dirlist.Count + filelist.Count == 0)
@@ -269,17 +261,17 @@ namespace LUD
               if (!main.set.dir && (nbDirs + nbFs) != 0)
               {
                 buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] + ", " : " " + lang["listNbFolder"] + ", ") +
-                                        nbFs + (nbFs > 1 ? " " + lang["listNbFiles"] : " " + lang["listNbFile"]) + nbfolders);
+                                        nbFs + (nbFs > 1 ? " " + lang["listNbFiles"] : " " + lang["listNbFile"]) + dirDate);
               }
               else if(nbDirs != 0)
               {
-                buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] : " " + lang["listNbFolder"]) + nbfolders);
+                buildTXT.Append(" - " + nbDirs + (nbDirs > 1 ? " " + lang["listNbFolders"] : " " + lang["listNbFolder"]) + dirDate);
               }
             }
             catch (Exception) { }
           }
           else {
-            buildTXT.Append(nbfolders2);
+            buildTXT.Append(dirDate);
           }
           /* Contain list of all folder */
           indent++;
@@ -297,8 +289,8 @@ namespace LUD
       /* Option Zip list */
       if (main.set.zipList)
       {
-        string s = Regex.Replace(main.pathFileOut, @"\.(?:txt)$", "");
-        string filename = s.Substring(s.LastIndexOf("\\") + 1);
+        string pathNoExt = Regex.Replace(main.pathFileOut, @"\.(?:txt)$", "");
+        string filename = pathNoExt.Substring(pathNoExt.LastIndexOf("\\") + 1);
         string fileTXT = main.pathFileOut.Substring(main.pathFileOut.LastIndexOf("\\") + 1);
         string pathDir = Regex.Replace(main.pathFileOut, Regex.Escape(fileTXT), "");
 

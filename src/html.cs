@@ -23,7 +23,7 @@ namespace LUD
     static void init(string assets)
     {
       buildHTML = new StringBuilder();
-      multiSelect = main.checkList.Count() == 1 ? false : true;
+      multiSelect = main.checkList.Count != 1;
       nbDir = 0; nbFiles = 0; sizeTotal = 0;
       src = assets;
     }
@@ -205,10 +205,10 @@ namespace LUD
 
     public static void writeHTML()
     {
-      string s = Regex.Replace(main.pathFileOut, @"\.(?:html?)$", "");
-      string filename = listing.dirName(s);
-      string fileHTML = main.pathFileOut.Substring(s.Length - filename.Length);
-      string pathDir = s.Substring(0, s.Length - filename.Length);
+      string pathNoExt = Regex.Replace(main.pathFileOut, @"\.(?:html?)$", "");
+      string filename = listing.dirName(pathNoExt);
+      string fileHTML = main.pathFileOut.Substring(pathNoExt.Length - filename.Length);
+      string pathDir = pathNoExt.Substring(0, pathNoExt.Length - filename.Length);
 
       init(main.set.sourceOnline ? (string)lang["linkUrl"] : Uri.EscapeDataString(filename + "_files"));
       htmlList(main.checkList);
@@ -222,9 +222,9 @@ namespace LUD
       /* Assets folder beside the page */
       if (!main.set.sourceOnline)
       {
-        DirectoryInfo assets = Directory.CreateDirectory(s + "_files");
+        DirectoryInfo assets = Directory.CreateDirectory(pathNoExt + "_files");
         assets.CreateSubdirectory("img");
-        listing.copyDirHtml(s + "_files");
+        listing.copyDirHtml(pathNoExt + "_files");
         if (main.set.sourceHiddenFolder)
         {
           assets.Attributes |= FileAttributes.Hidden;
