@@ -514,16 +514,16 @@ namespace LUD
 		public static void filesOnlyAll(string path)
 		{
 			//Get dirs and files
-			List<string> dir = filesDirList(path, true);
-			List<string> f = filesDirList(path, false);
+			List<string> dirs = filesDirList(path, true);
+			List<string> files = filesDirList(path, false);
 
 			//Add final files
-			listFilesOnly.AddRange(f);
+			listFilesOnly.AddRange(files);
 
 			//Recursivity
 			string dirname;
 			string pathToDir;
-			foreach (string subdir in dir)
+			foreach (string subdir in dirs)
 			{
 				dirname = subdir.Substring(subdir.LastIndexOfAny(@"\/".ToCharArray()) + 1);
 				// Rebuilds the child path from its last segment. Hidden subfolders were already
@@ -560,9 +560,9 @@ namespace LUD
 				{
 					// Spreadsheet formats are read from a temporary file that must already exist
 					// under this name. Its bytes are read here, so no handle stays open on it.
-					string dir = Path.GetTempPath() + @"LUD.temp.xls-" + listFullName;
+					string tempFile = Path.GetTempPath() + @"LUD.temp.xls-" + listFullName;
 
-					zip.AddEntry(listFullName, File.ReadAllBytes(dir));
+					zip.AddEntry(listFullName, File.ReadAllBytes(tempFile));
 				}
 
 				//Add files
