@@ -24,13 +24,13 @@ namespace LUD
 		{
 			try
 			{
-				using (DirectoryEntry workgroup = new DirectoryEntry("WinNT:"))
+				using (DirectoryEntry root = new DirectoryEntry("WinNT:"))
 				{
-					foreach (DirectoryEntry domains in workgroup.Children)
+					foreach (DirectoryEntry domain in root.Children)
 					{
-						using (domains)
+						using (domain)
 						{
-							foreach (DirectoryEntry computer in domains.Children)
+							foreach (DirectoryEntry computer in domain.Children)
 							{
 								using (computer)
 								{
@@ -46,7 +46,7 @@ namespace LUD
 							}
 						}
 					}
-					workgroup.Close();
+					root.Close();
 				}
 			}
 			catch (Exception ex)
